@@ -5,11 +5,11 @@ public class GivePurchasedGoods : MonoBehaviour
 {
 
     PlayerSavesManager svs;
-    UpperPanelShowData panel;
+    MainMenuUpperPanel panel;
     void Start()
     {
         svs = GetComponent<PlayerSavesManager>();
-        panel = GetComponent<UpperPanelShowData>();
+        panel = GetComponent<MainMenuUpperPanel>();
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class MainMenuUpperPanel : MonoBehaviour
         levelProgress.text += levelsCount + 1;
     }
 
-    void ShowPlayerCoins()
+    public void ShowPlayerCoins()
     {
         int coins = svs.PlayerCoins;
         playerCoins.text = coins.ToString();

@@ -75,6 +75,8 @@ public class TaskAction : MonoBehaviour
          EagleAtack,
          CloudStatic,
          Fight,
+         NONE,              // a slot with no task yet
+         Battery,
         
     } 
 
