@@ -8,7 +8,9 @@ public static class Scenes
     public static void Register()
     {
         Prefabs.Register();
+        Gameplay.RegisterPrefabs();
         Host.RegisterScene("MainMenueScene", Menus.MainMenu);
         Host.RegisterScene(Menus.ShopScene, Menus.Shop);
+        Host.RegisterScene("GameplayScene", Gameplay.Scene);
     }
 }

@@ -107,10 +107,9 @@ public class PlayerManager : MonoBehaviour
         finalLevelConditions = conditionsCompletion.Levels[saveManager.CurrentLevel].finalLevelConditions;
         finalLevelConditionsCount = conditionsCompletion.Levels[saveManager.CurrentLevel].finalLevelConditionsCount;
 
-        // Progress counters start at 0. finalLevelConditionsCount needs at least as many entries
-        // as are created here.
-        currentFinalLevelConditionsCount = new List<int>(finalLevelConditions.Capacity);
-        for (int i = 0; i < finalLevelConditions.Capacity; i++)
+        // Progress counters start at 0, one per level condition.
+        currentFinalLevelConditionsCount = new List<int>(finalLevelConditions.Count);
+        for (int i = 0; i < finalLevelConditions.Count; i++)
         {
             currentFinalLevelConditionsCount.Add(0);
         }
@@ -169,9 +168,9 @@ public class PlayerManager : MonoBehaviour
     {
         var levelSettings = FindObjectOfType<LevelsSettings>();
         var win = false;
-        Debug.Log(levelSettings.LevelsManual.Capacity + " " + saveManager.CurrentLevel);
-        // Example: with capacity 10, reaching CurrentLevel 10 means every level is done.
-        if (levelSettings.LevelsManual.Capacity <= saveManager.CurrentLevel)
+        Debug.Log(levelSettings.LevelsManual.Count + " " + saveManager.CurrentLevel);
+        // Example: with 10 levels, reaching CurrentLevel 10 means every level is done.
+        if (levelSettings.LevelsManual.Count <= saveManager.CurrentLevel)
         {
             panelGameIsWin.SetActive(true);
             win = true;

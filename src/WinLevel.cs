@@ -115,8 +115,7 @@ public class WinLevel : MonoBehaviour
     {
         ads2xCoinsButton.interactable = on;
         ads2xCoinsButton.enabled = on;
-        // The image is hidden even when the button is turned back on.
-        ads2xCoinsButton.GetComponent<Image>().enabled = false;
+        ads2xCoinsButton.GetComponent<Image>().enabled = on;
 
     }
     private void OnClickAds2xCoin()
