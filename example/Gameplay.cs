@@ -56,7 +56,7 @@ public static class Gameplay
     {
         return new LevelsSettings.LevelDataStruct
         {
-            randomSeed = seed, floors = floors, porch = 2, patternCount = 2, tasksOnFloor = 1,
+            randomSeed = seed, floors = floors, porch = 2, patternCount = floors, tasksOnFloor = 1,
             objectType = goals.ToList(), objectCount = goals.Select(g => 1).ToList(),
             finalLevelConditions = goals.ToList(), finalLevelConditionsCount = goals.Select(g => 1).ToList()
         };
@@ -123,7 +123,7 @@ public static class Gameplay
         Add<TaskMeritData>(level, "tasksMerit", merits);
         var building = Obj("Building", level.transform);
         Add<Builder>(building, "basisList", buildings, "exitObect", Host.MakeAsset(Exit), "sizeBasis", new Vector2(4f, FloorHeight),
-            "floors", 3, "porch", 2, "patternCount", 2, "randomSeed", 7);
+            "floors", 3, "porch", 2, "patternCount", 3, "randomSeed", 7);
         Add<GenerateTasks>(building, "borderLimit", 3.5f, "tasksOnFloor", 1, "taskType", FirstGoals, "tasksCount", new[] { 1, 1, 1 },
             "finalLevelConditions", FirstGoals, "finalLevelConditionsCount", new[] { 1, 1, 1 });
         Add<SaveLevelDesign>(building);
