@@ -127,9 +127,9 @@ namespace UnityEngine
                 Vector3 r = this * Vector3.right, u = this * Vector3.up, f = this * Vector3.forward;
                 // Columns of the rotation matrix are r, u, f; m12 = f.y, m02 = f.x, m22 = f.z,
                 // m10 = r.y, m11 = u.y.
-                float sx = Mathf.Clamp(-f.y, -1f, 1f);
-                float ex = (float)Math.Asin(sx), ey, ez;
-                if (Math.Abs(sx) < 0.99999f)
+                double cx = Math.Sqrt(f.x * f.x + f.z * f.z);
+                float ex = (float)Math.Atan2(-f.y, cx), ey, ez;
+                if (cx > 1e-5)
                 {
                     ey = (float)Math.Atan2(f.x, f.z);
                     ez = (float)Math.Atan2(r.y, u.y);
