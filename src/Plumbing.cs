@@ -52,7 +52,7 @@ public class Plumbing : MonoBehaviour
         if (repaired == false)
         {
             // Counts down while spraying, then counts back up while dry. active stays false until
-            // the time passes initialTime.
+            // the time reaches initialTime.
             if (currentTime > 0 && active == true)
             {
                 currentTime -= Time.deltaTime;
@@ -74,7 +74,7 @@ public class Plumbing : MonoBehaviour
                     audio.Pause();
                 }
             }
-            else if (currentTime > initialTime)
+            else if (currentTime >= initialTime)
             {
                 active = true;
             }
