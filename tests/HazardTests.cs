@@ -38,7 +38,6 @@ public class HazardTests : GameTest
     {
         var dirt = Spawn("Borders/SeaGull", new Vector3(0f, 5f, 0f));
         var image = GameObject.Find("Dirt").GetComponent<Image>();
-        var drop = Object.Instantiate(Resources.Load<GameObject>("Borders/DropeObject")).GetComponent<DropeObject>();
         Host.Frame();
         var egg = dirt.transform.GetChild(0).gameObject;
         egg.transform.position = Player.transform.position + new Vector3(0f, 1f, 0f);
