@@ -348,9 +348,9 @@ public class GenerateTasks : MonoBehaviour
 
     public void DestroyBulding()
     {
-        foreach (Transform item in transform)
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-            DestroyImmediate(item.gameObject);
+            DestroyImmediate(transform.GetChild(i).gameObject);
         }
     }
 

@@ -75,8 +75,9 @@ public class SaveLevelDesign : MonoBehaviour {
     /// DestroyImmediate is used so removal happens at once in edit mode, where Destroy is deferred.
     /// </summary>
     public void DestroyBulding() {
-        foreach(Transform child in transform) {
-            DestroyImmediate(child.gameObject);
+        // Walks children backwards, since removing one shifts the indices of the rest.
+        for(int i = transform.childCount - 1; i >= 0; i--) {
+            DestroyImmediate(transform.GetChild(i).gameObject);
         }
 
     }

@@ -370,6 +370,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Random.rnd = new System.Random(1);
             Application.isEditor = false;
+            Application.isPlaying = true;
             Application.systemLanguage = SystemLanguage.English;
             Screen.width = 1080;
             Screen.height = 1920;
