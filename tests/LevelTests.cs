@@ -111,12 +111,17 @@ public class LevelTests : GameTest
         StartLevel();
         var wash = TaskAt(Gameplay.SlotPosition(0, 0));
         var audio = wash.GetComponent<AudioSource>();
+        var slot = wash.transform;
+        Assert.NotNull(slot.Find("SM_Bld_Apartment_01_WindowDirt01(Clone)"));
         Lift(2f);
         for (int i = 0; i < 150 && wash != null; i++)
         {
             Host.Frame();
         }
         Assert.True(wash == null);
+        Host.Frame();
+        Assert.Null(slot.Find("SM_Bld_Apartment_01_WindowDirt01(Clone)"));
+        Assert.NotNull(slot.Find("SM_Bld_Apartment_01_Window02(Clone)"));
         Assert.Equal(10, Find<PlayerLevelScore>().LevelScore);
         Assert.NotEqual("10", TextOf("LevelScore"));
         Host.Run(1f);
