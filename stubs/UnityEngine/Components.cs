@@ -84,8 +84,6 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
         public float drag;
-        public float mass = 1f;
-        public Vector3 velocity;
 
         /// <summary>
         /// Keeps the last force; no dynamics are simulated.
@@ -105,14 +103,12 @@ namespace UnityEngine
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -138,7 +134,7 @@ namespace UnityEngine
                 if (hit && tMin < best)
                 {
                     best = tMin;
-                    hitInfo = new RaycastHit { collider = c, point = origin + d * tMin, distance = tMin };
+                    hitInfo = new RaycastHit { collider = c, distance = tMin };
                 }
             }
             return best < float.MaxValue;
@@ -167,7 +163,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float fieldOfView = 60f;
 
         /// <summary>
@@ -248,16 +243,12 @@ namespace UnityEngine
     {
         public Vector3[] positions = new Vector3[2];
 
-        public int positionCount { get => positions.Length; set => Array.Resize(ref positions, value); }
-
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
 
         public void SetPositions(Vector3[] points)
         {
             positions = (Vector3[])points.Clone();
         }
-
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class Light : Behaviour
@@ -287,11 +278,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startSpeed = 5f;
-        bool playing;
+        public bool isPlaying;
 
-        public bool isPlaying => playing;
-        public void Play() => playing = true;
-        public void Stop() => playing = false;
+        public void Play() => isPlaying = true;
 
         public MainModule main => new MainModule(this);
 

@@ -497,8 +497,6 @@ namespace UnityEngine
             }
         }
 
-        public static void RegisterAsset(string path, Object asset) => Resources.cache[path] = asset;
-
         /// <summary>
         /// Runs one frame of Time.frameStep real seconds.
         /// </summary>
