@@ -109,7 +109,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -134,7 +133,7 @@ namespace UnityEngine
                 if (hit && tMin < best)
                 {
                     best = tMin;
-                    hitInfo = new RaycastHit { collider = c, distance = tMin };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return best < float.MaxValue;

@@ -89,18 +89,12 @@ namespace UnityEngine
             }
             if (type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type))
             {
-                var copy = type.IsValueType ? v : Activator.CreateInstance(type, true);
-                if (type.IsValueType)
-                {
-                    copy = RuntimeCopy(v);
-                }
+                var copy = Activator.CreateInstance(type, true);
                 CopyFields(v, copy, map);
                 return copy;
             }
             return v;
         }
-
-        static object RuntimeCopy(object boxedStruct) => typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(boxedStruct, null);
 
         internal static void Write(StringBuilder sb, object v, Type declared, bool pretty, int indent)
         {
