@@ -70,6 +70,7 @@ public class Builder : MonoBehaviour
 		BuildManualLevel();
 	}
 
+	[ContextMenu("GenerateBuilding")]
 	public void GenerateBuilding()
 	{
 		// The seed makes the floor patterns repeat for the same settings; the material, roof and
@@ -82,6 +83,7 @@ public class Builder : MonoBehaviour
 		ArrangeLevel ();
 	}
 
+	[ContextMenu("DestroyBulding")]
 	public void DestroyBulding()
 	{
 		// Walks children backwards so removal does not shift the indices still to visit.
@@ -336,6 +338,7 @@ public class Builder : MonoBehaviour
 	/// Builds the hand-made layout for levelNumber and then sets up its tasks from the same
 	/// LevelsSettings entry.
 	/// </summary>
+	[ContextMenu("LoadEditedLevel")]
 	public void LoadEditedLevel ()
 	{
 		LevelsSettings stng = GetComponentInParent<LevelsSettings> ();

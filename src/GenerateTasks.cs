@@ -87,6 +87,7 @@ public class GenerateTasks : MonoBehaviour
     }
 
 
+    [ContextMenu("SetTasks")]
     public void SetTasks()
     {
         // Seeding from Builder makes the same seed always produce the same layout.
@@ -346,6 +347,7 @@ public class GenerateTasks : MonoBehaviour
         return check;
     }
 
+    [ContextMenu("DestroyBulding")]
     public void DestroyBulding()
     {
         for (int i = transform.childCount - 1; i >= 0; i--)

@@ -286,6 +286,7 @@ public class PlayerSavesManager : MonoBehaviour
     /// Editor helpers. DeleteAll removes every key, including firstStart, so first-start setup runs
     /// again.
     /// </summary>
+    [ContextMenu("SetLevelManagment")]
     public void SetLevelManagment()
     {
         PlayerPrefs.SetInt("currentLevel", setLevelSave);
@@ -293,6 +294,7 @@ public class PlayerSavesManager : MonoBehaviour
 
     }
 
+    [ContextMenu("CleanSavesManagment")]
     public void CleanSavesManagment()
     {
         PlayerPrefs.DeleteAll();
@@ -301,6 +303,7 @@ public class PlayerSavesManager : MonoBehaviour
     /// <summary>
     /// Adds 1000 coins directly in PlayerPrefs.
     /// </summary>
+    [ContextMenu("GiveMoney")]
     public void GiveMoney()
     {
         int moneyCount = PlayerPrefs.GetInt("playerCoins");

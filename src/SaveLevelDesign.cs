@@ -11,6 +11,7 @@ public class SaveLevelDesign : MonoBehaviour {
     /// Stores only generator inputs (seed, counts, task settings), so the level is rebuilt from the
     /// seed rather than from placed objects.
     /// </summary>
+    [ContextMenu("SaveLevel")]
     public void SaveLevel() {
         var b = GetComponent<Builder>();
         var g = GetComponent<GenerateTasks>();
@@ -30,6 +31,7 @@ public class SaveLevelDesign : MonoBehaviour {
         levels.SaveLevel(data, b.LevelNumber);
     }
 
+    [ContextMenu("SaveLevelManual")]
     public void SaveLevelManual() {
         var levels = GetComponentInParent<LevelsSettings>();
         var data = new LevelsSettings.LevelDataStructManual();
@@ -74,6 +76,7 @@ public class SaveLevelDesign : MonoBehaviour {
     /// <summary>
     /// DestroyImmediate is used so removal happens at once in edit mode, where Destroy is deferred.
     /// </summary>
+    [ContextMenu("DestroyBulding")]
     public void DestroyBulding() {
         // Walks children backwards, since removing one shifts the indices of the rest.
         for(int i = transform.childCount - 1; i >= 0; i--) {

@@ -59,6 +59,12 @@ public abstract class GameTest
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
+    /// <summary>
+    /// Runs the tool behind the component's context menu item, as the Unity editor does.
+    /// </summary>
+    protected static void Menu(object target, string item) => target.GetType().GetMethods()
+        .Single(m => m.GetCustomAttributes(typeof(ContextMenu), false).Any(a => ((ContextMenu)a).menuItem == item)).Invoke(target, null);
+
     protected static T Field<T>(object target, string name)
     {
         for (var t = target.GetType(); t != null; t = t.BaseType)

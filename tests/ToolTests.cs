@@ -25,19 +25,19 @@ public class ToolTests : GameTest
     {
         var builder = OpenInEditor();
         var tasks = builder.GetComponent<GenerateTasks>();
-        builder.GenerateBuilding();
+        Menu(builder, "GenerateBuilding");
         Assert.Equal(6, Enumerable.Range(0, builder.transform.childCount).Count(i => builder.transform.GetChild(i).name.StartsWith("SM_Bld")));
-        tasks.SetTasks();
+        Menu(tasks, "SetTasks");
         string first = Layout(builder);
         var typed = builder.GetComponentsInChildren<TaskAction>().Where(t => t.Type != TaskAction.TASK_TYPE.NONE).ToList();
         Assert.Equal(new[] { 0, 1, 2 }, typed.Select(t => (int)(t.transform.position.y / 3f)).OrderBy(f => f));
         Assert.NotNull(typed.Single(t => t.Type == TaskAction.TASK_TYPE.ExtinguishFire).transform.Find("FX_Fire(Clone)"));
         Assert.DoesNotContain(builder.GetComponentsInChildren<TaskAction>(), t => Mathf.Abs(t.transform.position.x) > 3.5f);
 
-        builder.DestroyBulding();
+        Menu(builder, "DestroyBulding");
         Assert.Equal(0, builder.transform.childCount);
-        builder.GenerateBuilding();
-        tasks.SetTasks();
+        Menu(builder, "GenerateBuilding");
+        Menu(tasks, "SetTasks");
         Assert.Equal(first, Layout(builder));
     }
 
@@ -46,21 +46,21 @@ public class ToolTests : GameTest
     {
         var builder = OpenInEditor();
         var design = builder.GetComponent<SaveLevelDesign>();
-        builder.GenerateBuilding();
-        builder.GetComponent<GenerateTasks>().SetTasks();
+        Menu(builder, "GenerateBuilding");
+        Menu(builder.GetComponent<GenerateTasks>(), "SetTasks");
         string generated = Layout(builder);
-        design.SaveLevelManual();
+        Menu(design, "SaveLevelManual");
         var levels = Object.FindObjectOfType<LevelsSettings>();
         Assert.Equal(6, levels.LevelsManual[0].building.Count(b => b.patternName.Length == "SM_Bld_Apartment_01".Length));
         Build.Set(builder, "randomSeed", 99);
-        design.SaveLevel();
+        Menu(design, "SaveLevel");
         Assert.Equal(99, levels.Levels[0].randomSeed);
 
-        design.DestroyBulding();
+        Menu(design, "DestroyBulding");
         Assert.Equal(0, builder.transform.childCount);
-        builder.LoadEditedLevel();
+        Menu(builder, "LoadEditedLevel");
         Assert.Equal(generated, Layout(builder));
-        builder.GetComponent<GenerateTasks>().DestroyBulding();
+        Menu(builder.GetComponent<GenerateTasks>(), "DestroyBulding");
         Assert.Equal(0, builder.transform.childCount);
     }
 
@@ -83,13 +83,13 @@ public class ToolTests : GameTest
     public void SaveToolsSetLevelCleanAndGiveMoney()
     {
         var saves = Build.Add<PlayerSavesManager>(new GameObject("Saves"), "setLevelSave", 4);
-        saves.SetLevelManagment();
+        Menu(saves, "SetLevelManagment");
         Assert.Equal(4, saves.CurrentLevel);
         Assert.Equal(1, saves.OpenedLevels[4]);
-        saves.GiveMoney();
-        saves.GiveMoney();
+        Menu(saves, "GiveMoney");
+        Menu(saves, "GiveMoney");
         Assert.Equal(2000, saves.PlayerCoins);
-        saves.CleanSavesManagment();
+        Menu(saves, "CleanSavesManagment");
         Assert.Equal(0, saves.PlayerCoins);
         Assert.Equal(0, saves.CurrentLevel);
     }

@@ -184,7 +184,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class ContextMenu : Attribute
     {
-        public ContextMenu(string itemName) { }
+        public readonly string menuItem;
+        public ContextMenu(string itemName) { menuItem = itemName; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
