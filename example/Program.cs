@@ -63,7 +63,7 @@ public static class Program
 
     /// <summary>
     /// Clicks the active, interactable button named so and lets two frames run (a scene that
-    /// it loads starts in the second).
+    /// it loads is built at the start of the first).
     /// </summary>
     public static bool Press(string name)
     {

@@ -53,6 +53,7 @@ public class AlnotixAds : MonoBehaviour, IRewardedVideoAdListener
     public void RequestInterstitiaAD(Action<ADSCallBack> _callBack)
     {
         callBack = _callBack;
+        startShow = false;
         // When no video is ready it reports FailedToLoad at once and keeps the callback for later
         // Appodeal events.
         if (Appodeal.isLoaded(128) && countShows >= 0)
@@ -69,7 +70,7 @@ public class AlnotixAds : MonoBehaviour, IRewardedVideoAdListener
 
     public void ShowInterstitialAD()
     {
-        // startShow is never reset, so this shows a video only once per instance.
+        // Each request shows its video once.
         if (!startShow)
         {
             Debug.Log("Command AD Show ");

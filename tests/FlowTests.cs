@@ -106,7 +106,9 @@ public class FlowTests : GameTest
         Assert.True(Player.transform.Find("Ragdoll").gameObject.activeSelf);
         Assert.True(Shown("LossPanel"));
         Assert.Equal("30", TextOf("LossScore"));
+        Assert.Equal(1, PlayerPrefs.GetInt("adsCount"));
         Press("Replay");
+        Assert.Equal(1, PlayerPrefs.GetInt("adsCount"));
         Assert.False(Shown("LossPanel"));
         Assert.Equal(100f, Player.GetComponent<PlayerHealth>().CurrentHealth);
     }
@@ -208,9 +210,12 @@ public class FlowTests : GameTest
     }
 
     [Fact]
-    public void DoubleCoinsVideoDoublesTheReward()
+    public void DoubleCoinsVideoAfterAContinueDoublesTheReward()
     {
         StartLevel();
+        Player.GetComponent<PlayerHealth>().HitPlayer(1000f);
+        Host.Run(1.2f);
+        Press("ContinueAd");
         PlayLevelZero();
         Press("DoubleCoins");
         Host.Run(2.5f);

@@ -268,6 +268,14 @@ namespace UnityEngine
 
         internal static void Frame()
         {
+            // A scene that SceneManager.LoadScene asked for loads at the start of the next frame,
+            // before the old scene runs another physics step.
+            if (pendingScene != null)
+            {
+                string name = pendingScene;
+                pendingScene = null;
+                Load(name);
+            }
             RunStarts();
             float dt = Time.frameStep * Time.timeScale;
             Time.time += dt;
@@ -308,12 +316,6 @@ namespace UnityEngine
                 {
                     DestroyNow(d.obj);
                 }
-            }
-            if (pendingScene != null)
-            {
-                string name = pendingScene;
-                pendingScene = null;
-                Load(name);
             }
         }
 
