@@ -59,7 +59,7 @@ public class Cloud : MonoBehaviour
             // throws.
             int index = Random.Range(0, clouds.Count);
             cloud = Instantiate(clouds[index], transform);
-            cloud.transform.localPosition = new Vector3(0, 0, 0);
+            cloud.transform.position = transform.position.x == 0.0f ? transform.position : cloudStartPosition;
             // Collects every BoxCollider below this object, including ones on this object itself,
             // as the possible lightning strikes, and hides all of them.
             flashLights = GetComponentsInChildren<BoxCollider>();         

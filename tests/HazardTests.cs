@@ -132,24 +132,29 @@ public class HazardTests : GameTest
     }
 
     [Fact]
-    public void MovingCloudStopsToFlashAndStaticCloudBlinks()
+    public void MovingCloudStopsAtTheCentreToStrikeAndStaticCloudBlinks()
     {
-        var cloud = Spawn("Borders/Cloud", new Vector3(0.3f, 4f, 0f));
-        Host.Run(1f);
+        StartLevel();
+        health = Player.GetComponent<PlayerHealth>();
+        var cloud = TaskAt(TaskAction.TASK_TYPE.Cloud, 2).GetComponentInChildren<Cloud>();
+        GameObject.Find("Mechanism").transform.position += new Vector3(-0.5f, 2f, 0f);
+        Host.Run(8f);
         var shape = cloud.transform.GetChild(0);
-        Assert.Equal(0.3f, shape.position.x, 1);
+        Assert.InRange(shape.position.x, -0.5f, 0.5f);
         Assert.Single(shape.GetComponentsInChildren<BoxCollider>());
+        Host.Run(3f);
+        Assert.Equal(80f, health.CurrentHealth);
         Host.Run(4f);
         Assert.True(shape.position.x > 0.5f);
         Host.Run(20f);
         Assert.True(shape == null);
-        Assert.Equal(1, cloud.transform.childCount);
+        Assert.True(cloud.transform.GetChild(0).position.x < 0f);
 
         var still = Object.Instantiate(Resources.Load<GameObject>("Borders/CloudStatic"));
         Host.Frame();
         var strike = still.transform.GetChild(0).GetChild(0).gameObject;
         bool on = strike.activeSelf;
-        Host.Run(1.5f);
+        Host.Run(3f);
         Assert.NotEqual(on, strike.activeSelf);
     }
 
