@@ -73,7 +73,7 @@ internal class CameraController : MonoBehaviour
         if (hero.transform.position.y >= -3.5)
         {
             Vector3 pos = transform.position;
-            transform.position = Vector3.Lerp(pos, new Vector3(pos.x, hero.transform.position.y, pos.z), speed);
+            transform.position = Vector3.Lerp(pos, new Vector3(pos.x, hero.transform.position.y + currentDeltaPos, pos.z), speed);
         }
     }
 

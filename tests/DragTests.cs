@@ -5,44 +5,63 @@ using Xunit;
 
 public class DragTests : GameTest
 {
-    static GameObject StickAt(string name, float x)
+    static GameObject StickAt(string name, float x, float z = 0f)
     {
         var stick = new GameObject(name);
-        stick.transform.position = new Vector3(x, 0f, 0f);
+        stick.transform.position = new Vector3(x, 0f, z);
         stick.AddComponent<BoxCollider>();
         return stick;
     }
 
+    /// <summary>
+    /// Holds the mouse down and moves it from one screen point to another, a step a frame.
+    /// </summary>
+    static void Drag(Vector2 from, Vector2 to)
+    {
+        Input.mouseButton = true;
+        for (int i = 0; i <= 10; i++)
+        {
+            Input.mousePosition = Vector3.Lerp(from, to, i / 10f);
+            Host.Frame();
+        }
+        Input.mouseButton = false;
+    }
+
     [Fact]
-    public void DraggedSticksSetTheCradleHeightAndTilt()
+    public void DraggedSticksSetTheCradleHeightTiltAndTheView()
     {
         Load("MainMenueScene");
         Host.LoadScene("GameplayScene");
         GameObject.Find("Mechanism").transform.position = Vector3.zero;
+        var camera = GameObject.Find("Main Camera").GetComponent<Camera>();
+        camera.orthographic = true;
+        // 100 pixels a unit: the screen's centre column, x 540, looks at x 0.
+        camera.orthographicSize = 9.6f;
         var drag = new GameObject("DragCradle");
-        var left = StickAt("Left", -0.3f);
-        var right = StickAt("Right", 2f);
-        var controller = Build.Add<DragController>(drag, "StickLeft", left, "StickRight", right, "amplitude", 0.1f);
+        // In front of the level, as the sticks of the UI are.
+        var left = StickAt("Left", -2.4f, -5f);
+        var right = StickAt("Right", 0.9f, -5f);
+        var controller = Build.Add<DragController>(drag, "StickLeft", left, "StickRight", right, "amplitude", 0.5f);
         var canvas = Build.Add<CanvasController>(drag, "leftStick", left, "rightStick", right, "speed", 1f);
         Host.Frame();
-        Input.mousePosition = new Vector3(540f, 1060f, 0f);
-        Input.mouseButton = true;
-        Host.Run(0.1f);
-        Input.mouseButton = false;
+        Drag(new Vector2(630f, 960f), new Vector2(630f, 1060f));
         Vector3 l = left.transform.position, r = right.transform.position;
-        Assert.True(l.y > 0.05f);
-        Assert.Equal(l.x + 2.3f, r.x, 3);
+        Vector3 pointer = camera.ScreenToWorldPoint(new Vector3(630f, 1060f, camera.nearClipPlane));
+        Assert.True(new Vector2(r.x, r.y) == new Vector2(pointer.x, pointer.y));
+        Assert.Equal(0f, l.y);
+        Assert.Equal(r.x - 2.3f, l.x, 3);
         Assert.True(drag.transform.position == new Vector3(l.x + 1.3f, (l.y + r.y) / 2f, 0f));
         float tilt = Mathf.Atan2(l.y - r.y, 2.3f) * Mathf.Rad2Deg;
-        Assert.Equal(360f - tilt, drag.transform.eulerAngles.z, 2);
+        Assert.Equal(-tilt, drag.transform.eulerAngles.z, 2);
         Assert.Equal(tilt, Player.GetComponent<Animator>().GetFloat("Speed"), 2);
-        Assert.True(controller.AttitudeL > 0.5f);
+        Assert.True(controller.AttitudeR > 0.5f);
         Assert.Equal("STATE_STANDING", Field<object>(canvas, "backgroundState").ToString());
 
-        right.transform.position = new Vector3(r.x, l.y, 0f);
-        Host.Run(2.5f);
+        Drag(new Vector2(400f, 960f), new Vector2(400f, 1060f));
+        Assert.Equal(r.x, right.transform.position.x, 3);
+        Host.Run(3f);
         Assert.Equal("STATE_UP", Field<object>(canvas, "backgroundState").ToString());
-        Assert.Equal(1f, Field<float>(GameObject.Find("Main Camera").GetComponent(Type.GetType("CameraController, Game")), "currentDeltaPos"));
+        Assert.Equal(Player.transform.position.y + 1f, camera.transform.position.y, 2);
     }
 
     [Fact]

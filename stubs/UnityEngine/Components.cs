@@ -163,13 +163,16 @@ namespace UnityEngine
     {
         public float nearClipPlane = 0.3f;
         public float fieldOfView = 60f;
+        public bool orthographic;
+        public float orthographicSize = 5f;
 
         /// <summary>
-        /// A screen point (pixels, z = distance from the camera) on the perspective frustum.
+        /// A screen point (pixels, z = distance from the camera) on the perspective frustum, or on
+        /// the orthographic box of half height orthographicSize.
         /// </summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float halfH = p.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+            float halfH = orthographic ? orthographicSize : p.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
             float aspect = (float)Screen.width / Screen.height;
             var local = new Vector3((2f * p.x / Screen.width - 1f) * halfH * aspect, (2f * p.y / Screen.height - 1f) * halfH, p.z);
             return transform.position + transform.rotation * local;
