@@ -114,9 +114,14 @@ public class AttackingEagle : CollisionDetector
 			&& Mathf.Abs(oldDistanceForPlayer) > minAtackDistance) 
 		{
 		if (Mathf.Abs (oldDistanceForPlayer) > Mathf.Abs (Vector3.Distance (transform.position, playerPos.position))) {
+				// The sound starts with the attack and plays through while it lasts.
+				if (!anim.GetBool ("Atack")) {
+					audio.Play ();
+				}
 				anim.SetBool ("Atack", true);
-				audio.Play ();
-			} 
+			} else {
+				anim.SetBool ("Atack", false);
+			}
 		} 
 		else 
 		{

@@ -34,7 +34,7 @@ public class AudioBackground : MonoBehaviour
 	{
 		double l = System.Math.Truncate (openedLevel / 3f);
 		float level = openedLevel / 3f - (float)l;
-		string name = level.ToString ();
+		string name = level.ToString (System.Globalization.CultureInfo.InvariantCulture);
 		if (name.Contains ("0.3")) {
 			audio.clip = audioClips [0];
 		} else if (name.Contains ("0.6")) {

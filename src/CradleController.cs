@@ -74,18 +74,18 @@ public class CradleController : MonoBehaviour
 
     void MoveCradle(float _vLeft, float _vRight, float _hLeft, float _hRight)
     {
-        Vector3 pos = gameObject.transform.position;
+        Vector3 pos = gameObject.transform.localPosition;
         float atackY = calculateDelta(_vLeft, _vRight);
         float atackZ = calculateDelta(_hLeft, _hRight);
         // Lerp weights the current position by horisontalSpeed, so 0 snaps to the stick target and
-        // 1 never moves. z is taken from world position but written as local.
+        // 1 never moves. z keeps the cradle's local z.
         gameObject.transform.localPosition = Vector3.Lerp(new Vector3(atackZ * moveFrameSize.x, atackY * moveFrameSize.y, pos.z),
             transform.localPosition, horisontalSpeed);
     }
 
     void MoveCradle(float _vLeft, float _hLeft)
     {
-        Vector3 pos = gameObject.transform.position;
+        Vector3 pos = gameObject.transform.localPosition;
         float atackY = _vLeft;
         float atackZ = _hLeft;
         gameObject.transform.localPosition = Vector3.Lerp(new Vector3(atackZ * moveFrameSize.x, atackY * moveFrameSize.y, pos.z),
@@ -106,7 +106,7 @@ public class CradleController : MonoBehaviour
             mechanism.transform.Translate(0, -speed * Time.deltaTime, 0);
             cradleMove = true;
         }
-        else if ((_vLeft < up && _vLeft > down) || (_vRight < up && _vRight > down))
+        else
         {
             cradleMove = false;
         }
@@ -124,7 +124,7 @@ public class CradleController : MonoBehaviour
             mechanism.transform.Translate(0, -speed * Time.deltaTime, 0);
             cradleMove = true;
         }
-        else if (_vLeft < up && _vLeft > down)
+        else
         {
             cradleMove = false;
         }

@@ -118,7 +118,7 @@ public class DragController : MonoBehaviour
                     Debug.DrawLine(pos1, pos2, Color.red);
                     RaycastHit hit;
 
-                    if (Physics.Raycast(pos1, pos2, out hit, 128f))
+                    if (Physics.Raycast(pos1, pos2 - pos1, out hit, 128f))
                     {
                         if (hit.collider != null)
                         {
@@ -165,7 +165,7 @@ public class DragController : MonoBehaviour
             Debug.DrawLine(pos1, pos2, Color.red);
             RaycastHit hit;
 
-            if (Physics.Raycast(pos1, pos2, out hit, 128f))
+            if (Physics.Raycast(pos1, pos2 - pos1, out hit, 128f))
             {
                 if (hit.collider != null)
                 {

@@ -29,7 +29,7 @@ public class ExitLevelPointer : MonoBehaviour
             tmpPos = cradle.transform.position;
             tmpRot = gameObject.transform.eulerAngles;
             gameObject.transform.position = new Vector3(tmpPos.x + deltaPos.x, tmpPos.y + deltaPos.y, tmpPos.z + deltaPos.z);
-            gameObject.transform.eulerAngles = new Vector3(tmpRot.x, -50, tmpPos.z);
+            gameObject.transform.eulerAngles = new Vector3(tmpRot.x, -50, tmpRot.z);
         }
         else
         {

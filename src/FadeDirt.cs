@@ -21,7 +21,7 @@ public class FadeDirt : MonoBehaviour
     }
     /// <summary>
     /// Fades alpha from 255 one step every 0.05 s. For example, fadeTime 1 gives 20 steps of 12.75.
-    /// Below 15 the alpha snaps to 0, and the loop ends once it is 5 or less.
+    /// Below 15 the alpha snaps to 0, and the loop ends once it is 5 or less, leaving it at 0.
     /// </summary>
     IEnumerator FadeDirtCorutine(float fadeTime)
     {
@@ -38,6 +38,7 @@ public class FadeDirt : MonoBehaviour
             yield return new WaitForSeconds(0.05f);
             alpha = alpha - step;
         }
+        dirtImage.color = new Color32(255, 255, 255, 0);
     }
     public void StartFadeDirt(float fadeTime)
     {

@@ -180,9 +180,14 @@ public class GenerateTasks : MonoBehaviour
             {
                 for (int j = 0; j < tasksCount[i]; j++)
                 {
+                    // Tasks beyond the room left on the floors are not placed.
+                    if (!winTasksSort.Exists(f => CheckFloor(f, tasksOnFloor) && f.Exists(t => t.Type == TaskAction.TASK_TYPE.NONE)))
+                    {
+                        break;
+                    }
                     int floor = rnd.Next(0, winTasksSort.Count);
                     int task = rnd.Next(0, winTasksSort[floor].Count);
-                    if (CheckFloor(winTasksSort[floor], tasksOnFloor))
+                    if (winTasksSort[floor].Count > 0 && CheckFloor(winTasksSort[floor], tasksOnFloor))
                     {
                         if (winTasksSort[floor][task].Type == TaskAction.TASK_TYPE.NONE)
                         {

@@ -46,12 +46,12 @@ public class HitPlayerWindow : MonoBehaviour
             {
                 HideFromPlayer();
             }
-            // This runs in the same frame, after the trigger bools were set above, and clears them
-            // so the clip does not retrigger.
-            if (animator.GetCurrentAnimatorStateInfo(0).IsName("HitPlayer") || animator.GetCurrentAnimatorStateInfo(0).IsName("Hide"))
-            {
-                CoverFromPlayer();
-            }
+        }
+        // The animator enters the clip's state after the bools are set, so this runs every frame
+        // and clears them once the clip has started, so that it does not retrigger.
+        if (animator.GetCurrentAnimatorStateInfo(0).IsName("HitPlayer") || animator.GetCurrentAnimatorStateInfo(0).IsName("Hide"))
+        {
+            CoverFromPlayer();
         }
     }
 

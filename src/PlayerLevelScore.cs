@@ -70,6 +70,10 @@ public class PlayerLevelScore : MonoBehaviour
             }
             yield return new WaitForSeconds(0.05f);
         }
+        // Reached only when the score was lowered below the count: it is shown at once.
+        tmpScore = levelScore;
+        startCorutine = false;
+        playerScoreCoins.text = levelScore.ToString();
     }
     private void UpdateSaveHumans()
     {

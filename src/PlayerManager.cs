@@ -69,10 +69,10 @@ public class PlayerManager : MonoBehaviour
             // The level is advanced before the check. Past the last level the game-complete panel
             // shows instead of the win panel.
             saveManager.NextLevel();//Улучшение текущего левела для загрузки след
+            levelComplete = true;
             if (CheckGameComplete() == false)
             {
                 winTabloPanel.ShowPanel();
-                levelComplete = true;
             }
         }
     }

@@ -858,7 +858,8 @@ public class TaskAction : MonoBehaviour
 
         if (playerManager != null)
         {
-            Destroy(playerManager);
+            // Removed at once, so a task starting later in this frame finds only the player's.
+            DestroyImmediate(playerManager);
         }
     }
 

@@ -108,11 +108,11 @@ public class UFOSaver : MonoBehaviour {
 
     void GoToMidle()
     {
-        // Moves along local X until within ±0.25 of the centre; only then are the creatures
-        // lifted.
+        // Moves along local X toward the centre until within ±0.25 of it; only then are the
+        // creatures lifted.
         if (gameObject.transform.position.x > 0.25f || gameObject.transform.position.x < -0.25f)
         {
-            gameObject.transform.Translate(new Vector3(2f * Time.deltaTime, 0f, 0f));
+            gameObject.transform.Translate(new Vector3(-Mathf.Sign(gameObject.transform.position.x) * 2f * Time.deltaTime, 0f, 0f));
         }
         else
         {

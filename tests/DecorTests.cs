@@ -16,6 +16,17 @@ public class DecorTests : GameTest
         Assert.Null(audio.GetComponent<PlayerSavesManager>());
         StartLevel(1);
         Assert.Equal("Theme1", GameObject.Find("AudioBackground").GetComponent<AudioSource>().clip.name);
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            StartLevel(1);
+            Assert.Equal("Theme1", GameObject.Find("AudioBackground").GetComponent<AudioSource>().clip.name);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

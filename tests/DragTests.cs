@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -14,17 +16,23 @@ public class DragTests : GameTest
     }
 
     /// <summary>
-    /// Holds the mouse down and moves it from one screen point to another, a step a frame.
+    /// Holds the mouse down, or a finger, and moves it from one screen point to another, a step a
+    /// frame.
     /// </summary>
-    static void Drag(Vector2 from, Vector2 to)
+    static void Drag(Vector2 from, Vector2 to, bool finger = false)
     {
-        Input.mouseButton = true;
+        Input.mouseButton = !finger;
         for (int i = 0; i <= 10; i++)
         {
             Input.mousePosition = Vector3.Lerp(from, to, i / 10f);
+            if (finger)
+            {
+                Input.touches = new List<Touch> { new Touch { position = Input.mousePosition, phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved } };
+            }
             Host.Frame();
         }
         Input.mouseButton = false;
+        Input.touches.Clear();
     }
 
     [Fact]
@@ -62,6 +70,17 @@ public class DragTests : GameTest
         Host.Run(3f);
         Assert.Equal("STATE_UP", Field<object>(canvas, "backgroundState").ToString());
         Assert.Equal(Player.transform.position.y + 1f, camera.transform.position.y, 2);
+
+        // High up the building a touch, then the mouse, still picks the stick under it.
+        camera.gameObject.GetComponents<MonoBehaviour>().Single(b => b.GetType().Name == "CameraController").enabled = false;
+        camera.transform.position = new Vector3(0f, 20f, -10f);
+        camera.transform.rotation = Quaternion.identity;
+        right.transform.position = new Vector3(0.9f, 20f, -5f);
+        Drag(new Vector2(630f, 960f), new Vector2(630f, 1060f), true);
+        Assert.Equal(21f, right.transform.position.y, 3);
+        left.transform.position = new Vector3(-1.4f, 20f, -5f);
+        Drag(new Vector2(400f, 960f), new Vector2(400f, 860f));
+        Assert.Equal(19f, left.transform.position.y, 3);
     }
 
     [Fact]

@@ -53,6 +53,19 @@ public class FlowTests : GameTest
     }
 
     [Fact]
+    public void PassengerLostWhileItsRewardIsCountedShowsTheLowerScore()
+    {
+        StartLevel();
+        Rescue();
+        Assert.NotEqual("30", TextOf("LevelScore"));
+        // It falls from the cradle while the HUD still counts its reward up.
+        Find<MobSaved>().transform.position += new Vector3(0f, -2f, 0f);
+        Host.Run(0.1f);
+        Assert.Equal(0, Find<PlayerLevelScore>().LevelScore);
+        Assert.Equal("0", TextOf("LevelScore"));
+    }
+
+    [Fact]
     public void FullCradleStopsRescuesAndHintsOnce()
     {
         StartLevel();
@@ -76,7 +89,10 @@ public class FlowTests : GameTest
         var passenger = Find<MobSaved>().gameObject;
         var light = GameObject.Find("Directional Light").GetComponent<Light>();
         Press("SOS");
-        Assert.NotNull(GameObject.Find("UFOSaver(Clone)"));
+        var saver = GameObject.Find("UFOSaver(Clone)").transform;
+        float height = passenger.transform.position.y;
+        // A saucer right of the centre flies left to it.
+        saver.position = new Vector3(-saver.position.x, saver.position.y, saver.position.z);
         Assert.False(Shown("SingleStick"));
         Assert.Equal(0, Find<CradleData>().CurrentCradleCapacity);
         Assert.Equal(0f, SliderOf("SavedSlider"));
@@ -86,6 +102,7 @@ public class FlowTests : GameTest
         Assert.True(Shown("SingleStick"));
         Lift(2f);
         Assert.Equal(30, Find<PlayerLevelScore>().LevelScore);
+        Assert.True(Mathf.Abs(saver.position.x) <= 0.25f && passenger.transform.position.y > height + 1f);
         Host.Run(6f);
         Assert.True(passenger == null);
         Assert.Null(GameObject.Find("UFOSaver(Clone)"));
@@ -189,7 +206,11 @@ public class FlowTests : GameTest
     {
         StartLevel();
         PlayLevelZero();
-        Assert.NotNull(GameObject.Find("ExitPointer(Clone)"));
+        var arrow = GameObject.Find("ExitPointer(Clone)").transform;
+        // The arrow turns toward the exit, whatever depth the cradle stands at.
+        GameObject.Find("Mechanism").transform.position += new Vector3(0f, 0f, 1f);
+        Host.Run(0.1f);
+        Assert.Equal(0f, arrow.eulerAngles.z, 3);
         Assert.True(Shown("WinPanel"));
         Assert.Equal("50", TextOf("WinScore"));
         Assert.Equal(1, new PlayerSavesManager().CurrentLevel);
@@ -228,6 +249,10 @@ public class FlowTests : GameTest
     public void PassingTheLastLevelShowsTheGameIsWon()
     {
         StartLevel(1);
+        // Lists with room for more entries than they hold.
+        Find<LevelsSettings>().Levels[1].finalLevelConditions.Capacity = 8;
+        Find<PlayerManager>().LoadTasksData();
+        Find<LevelsSettings>().LevelsManual.Capacity = 8;
         Lift(4f);
         Host.Run(3f);
         Lift(4f);

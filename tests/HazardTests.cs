@@ -64,6 +64,12 @@ public class HazardTests : GameTest
         Host.Run(0.1f);
         Assert.Equal(90f, health.CurrentHealth);
         Assert.True(hammer.GetComponent<AudioSource>().isPlaying);
+        // Once the clip has started, its bool is cleared so that it does not play again.
+        var resident = fight.GetComponentInChildren<HitPlayerWindow>().GetComponent<Animator>();
+        Assert.True(resident.GetBool("HitPlayer"));
+        resident.Play("HitPlayer");
+        Host.Frame();
+        Assert.False(resident.GetBool("HitPlayer"));
     }
 
     /// <summary>
@@ -188,10 +194,16 @@ public class HazardTests : GameTest
     {
         var eagle = Spawn("Borders/Eagle", new Vector3(-3f, 0f, 0f));
         var animator = eagle.GetComponent<Animator>();
+        var audio = eagle.GetComponent<AudioSource>();
         Host.Run(2.2f);
         Assert.True(animator.GetBool("Atack"));
-        Assert.True(eagle.GetComponent<AudioSource>().isPlaying);
+        Assert.True(audio.isPlaying);
         Assert.False(eagle.GetComponent<BoxCollider>().enabled);
+        // The clip plays out once; the same attack does not start it again.
+        audio.Stop();
+        Host.Run(0.1f);
+        Assert.True(animator.GetBool("Atack"));
+        Assert.False(audio.isPlaying);
     }
 
     [Fact]

@@ -70,10 +70,12 @@ public class LevelTests : GameTest
         Assert.False(Shown("DualStick"));
         var mechanism = GameObject.Find("Mechanism").transform;
         var cradle = GameObject.Find("Cradle");
+        mechanism.position += new Vector3(0f, 0f, 1f);
         Stick(1f);
         Stick(0.5f, "HorizontalLeft");
         Host.Run(1f);
         Assert.Equal(-1.5f, mechanism.position.y, 1);
+        Assert.Equal(0f, cradle.transform.localPosition.z);
         Assert.True(cradle.GetComponent<AudioSource>().isPlaying);
         Assert.True(cradle.transform.localPosition.x > 0.4f);
         Assert.Equal(360f - 2.5f, cradle.transform.eulerAngles.z, 1);
@@ -86,6 +88,7 @@ public class LevelTests : GameTest
         Stick(-1f);
         Host.Run(3f);
         Assert.True(cradle.transform.position.y < -3.5f && cradle.transform.position.y > -3.6f);
+        Assert.False(cradle.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -103,6 +106,12 @@ public class LevelTests : GameTest
         Stick(1f, "VerticalRight");
         Host.Run(1f);
         Assert.Equal(-1.5f, mechanism.position.y, 1);
+        var audio = GameObject.Find("Cradle").GetComponent<AudioSource>();
+        Assert.True(audio.isPlaying);
+        // Sticks pushed apart tilt the cradle without moving it.
+        Stick(-1f, "VerticalRight");
+        Host.Run(0.2f);
+        Assert.False(audio.isPlaying);
     }
 
     [Fact]

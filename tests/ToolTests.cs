@@ -39,6 +39,17 @@ public class ToolTests : GameTest
         Menu(builder, "GenerateBuilding");
         Menu(tasks, "SetTasks");
         Assert.Equal(first, Layout(builder));
+
+        // A floor without windows takes no task, and a task with no room left is not placed.
+        Menu(builder, "DestroyBulding");
+        Menu(builder, "GenerateBuilding");
+        foreach (var window in builder.GetComponentsInChildren<TaskAction>().Where(t => t.CompareTag("Window") && (int)(t.transform.position.y / 3f) == 1))
+        {
+            Object.DestroyImmediate(window.gameObject);
+        }
+        Menu(tasks, "SetTasks");
+        Assert.Equal(new[] { 0, 2 }, builder.GetComponentsInChildren<TaskAction>().Where(t => t.Type != TaskAction.TASK_TYPE.NONE)
+            .Select(t => (int)(t.transform.position.y / 3f)).OrderBy(f => f));
     }
 
     [Fact]
